@@ -118,6 +118,6 @@ public class Gardge_GUI : MonoBehaviour
 	{
 		setTexture();
 		setClick();
-		GUI.DrawTexture(rects[PlayerPrefs.GetInt("selectedWheel", 0)], selectWheelTexture);
+		GUI.DrawTexture(rects[PlayerPrefs.GetInt("selectedWheel", 3)], selectWheelTexture);
 	}
 }
