@@ -96,14 +96,15 @@ foreach (float time in new[] { 0.5f, 1.5f, 2.5f, 3.5f, 4.5f, 5f, 5.5f, 6f })
     Step("frame at " + time + " s", Drawn() + ", music playing " + race.music.audio.isPlaying);
 }
 var aiBody = race.ai.transform.GetChild(0).collider;
+string Brakes() => "rear brakes " + race.ai.wheelRL.brakeTorque + "/" + race.ai.wheelRR.brakeTorque + ", inSector " + race.ai.inSector + ", isBreaking " + race.ai.isBreaking;
 race.ai.currentSpeed = 55;
 race.sector.OnTriggerStay(aiBody);
-Step("AI car at 55 in the brake zone", "rear brakes " + race.ai.wheelRL.brakeTorque + "/" + race.ai.wheelRR.brakeTorque + ", inSector " + race.ai.inSector + ", isBreaking " + race.ai.isBreaking);
+Step("AI car at 55 in the brake zone", Brakes());
 race.ai.currentSpeed = 38;
 race.sector.OnTriggerStay(aiBody);
-Step("AI car at 38 in the brake zone", "rear brakes " + race.ai.wheelRL.brakeTorque + "/" + race.ai.wheelRR.brakeTorque + ", inSector " + race.ai.inSector + ", isBreaking " + race.ai.isBreaking);
+Step("AI car at 38 in the brake zone", Brakes());
 race.sector.OnTriggerExit(aiBody);
-Step("AI car leaves the brake zone", "rear brakes " + race.ai.wheelRL.brakeTorque + "/" + race.ai.wheelRR.brakeTorque + ", inSector " + race.ai.inSector + ", isBreaking " + race.ai.isBreaking);
+Step("AI car leaves the brake zone", Brakes());
 race.finish.OnTriggerEnter(aiBody);
 Step("AI car crosses the finish", "the line above");
 var playerCar = new GameObject("playercar") { tag = "Player" };
