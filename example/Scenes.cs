@@ -26,7 +26,7 @@ public static class Scenes
     }
 
     /// <summary>Red, blue, yellow and black wheels, in the garage's rects order.</summary>
-    static Material[] WheelColors() => 
+    static Material[] WheelColors() =>
         new[] { "red", "blue", "yellow", "black" }.Select(name => new Material { name = name }).ToArray();
 
     /// <summary>Hidden cars whose root's first child holds four wheel renderers.</summary>
