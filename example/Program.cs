@@ -78,7 +78,7 @@ Step("click the blue rect", Wheels(garage.cars[0]) + ", saved " + PlayerPrefs.Ge
 for (int i = 0; i < 3; i++)
 {
     Scenes.GuiClick(700, 260, garage);
-    Step("click next car", Shown(garage.cars) + ", saved Car " + PlayerPrefs.GetInt("Car"));
+    Step("click next car", Shown(garage.cars) + ", " + Wheels(garage.cars.First(car => car.active)) + ", saved Car " + PlayerPrefs.GetInt("Car"));
 }
 Scenes.GuiClick(100, 260, garage);
 Step("click previous car", Shown(garage.cars) + ", saved Car " + PlayerPrefs.GetInt("Car"));

@@ -93,12 +93,13 @@ public class Gardge_GUI : MonoBehaviour
 		{
 			carIndex++;
 		}
-		// Switching cars does not reapply the wheel material. Only setWheelShape and Start set it.
+		// The shown car gets the saved wheel material.
 		for(var i = 0; i < cars.Length; i++)
 		{
 			cars[i].SetActive(false);
 		}
 		cars[carIndex].SetActive(true);
+		setWheelShape(PlayerPrefs.GetInt("selectedWheel", 3));
 		PlayerPrefs.SetInt("Car", carIndex);
 	}
 	public virtual void  preCar()
@@ -112,6 +113,7 @@ public class Gardge_GUI : MonoBehaviour
 			cars[i].SetActive(false);
 		}
 		cars[carIndex].SetActive(true);
+		setWheelShape(PlayerPrefs.GetInt("selectedWheel", 3));
 		PlayerPrefs.SetInt("Car", carIndex);
 	}
 	public virtual void  OnGUI()
