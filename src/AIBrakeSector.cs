@@ -19,20 +19,20 @@ public class AIBrakeSector : MonoBehaviour
     {
         if (other.tag == "AI")
         {
-            float currentAiSpeed = ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).currentSpeed;
+            float currentAiSpeed = other.transform.root.GetComponent<AICarScript>().currentSpeed;
             if (currentAiSpeed >= minCarSpeed)
             {
-                ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).inSector = true;
-                ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = maxBreakTorque;
-                ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = maxBreakTorque;
+                other.transform.root.GetComponent<AICarScript>().inSector = true;
+                other.transform.root.GetComponent<AICarScript>().wheelRR.brakeTorque = maxBreakTorque;
+                other.transform.root.GetComponent<AICarScript>().wheelRL.brakeTorque = maxBreakTorque;
             }
             else
             {
-                ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).inSector = false;
-                ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 0;
-                ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 0;
+                other.transform.root.GetComponent<AICarScript>().inSector = false;
+                other.transform.root.GetComponent<AICarScript>().wheelRR.brakeTorque = 0;
+                other.transform.root.GetComponent<AICarScript>().wheelRL.brakeTorque = 0;
             }
-            ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).isBreaking = true;
+            other.transform.root.GetComponent<AICarScript>().isBreaking = true;
 
         }
     }
@@ -44,10 +44,10 @@ public class AIBrakeSector : MonoBehaviour
     {
         if (other.tag == "AI")
         {
-            ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).inSector = false;
-            ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 0;
-            ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 0;
-            ((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).isBreaking = false;
+            other.transform.root.GetComponent<AICarScript>().inSector = false;
+            other.transform.root.GetComponent<AICarScript>().wheelRR.brakeTorque = 0;
+            other.transform.root.GetComponent<AICarScript>().wheelRL.brakeTorque = 0;
+            other.transform.root.GetComponent<AICarScript>().isBreaking = false;
         }
     }
 }

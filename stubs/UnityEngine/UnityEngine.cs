@@ -78,6 +78,7 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
+        public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
         public AudioSource audio => (AudioSource)GetComponent(typeof(AudioSource));
         public Animation animation => (Animation)GetComponent(typeof(Animation));
         public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
