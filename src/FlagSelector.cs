@@ -303,22 +303,22 @@ public class FlagSelector : MonoBehaviour
 
     public bool IsMobile()
     {
-        bool is_Mobiletra = false;
+        bool is_Mobile = false;
 
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            is_Mobiletra = true;
+            is_Mobile = true;
         }
 
-        if (!is_Mobiletra)
+        if (!is_Mobile)
         {
             if (Application.platform == RuntimePlatform.Android)
             {
-                is_Mobiletra = true;
+                is_Mobile = true;
             }
         }
 
-        return is_Mobiletra;
+        return is_Mobile;
 
     }
 }
