@@ -79,10 +79,10 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
-        public AudioSource audio => (AudioSource)GetComponent(typeof(AudioSource));
-        public Animation animation => (Animation)GetComponent(typeof(Animation));
-        public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
-        public Collider collider => (Collider)GetComponent(typeof(Collider));
+        public AudioSource audio => GetComponent<AudioSource>();
+        public Animation animation => GetComponent<Animation>();
+        public Renderer renderer => GetComponent<Renderer>();
+        public Collider collider => GetComponent<Collider>();
     }
 
     public class MonoBehaviour : Component
